@@ -1,5 +1,6 @@
 #nullable enable
 
+using System;
 using System.Collections.Generic;
 
 using Cyriren.Presentation.Elements;
@@ -23,7 +24,7 @@ internal class DocumentOverlayEditorState: BaseViewState<DocumentOverlayEditorSt
 	public ViewStateEventType[] ExpectedEventTypes { get; init; } = DefaultExpectedEventTypes;
 
 	public IReadOnlyList<DocumentOverlayBlockTemplate> Catalog { get; init; } =
-		 global::System.Array.Empty<DocumentOverlayBlockTemplate>();
+		 Array.Empty<DocumentOverlayBlockTemplate>();
 
 	public bool ShowCatalog { get; init; }
 

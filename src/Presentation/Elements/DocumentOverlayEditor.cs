@@ -10,7 +10,7 @@ public sealed class DocumentOverlayEditor: Entry
 {
 	private DocumentOverlayLayout? _layout;
 	private IReadOnlyList<DocumentOverlayBlockTemplate> _catalog =
-		 global::System.Array.Empty<DocumentOverlayBlockTemplate>();
+		 Array.Empty<DocumentOverlayBlockTemplate>();
 	private bool _showCatalog;
 	private bool _showLayerOrder;
 	private bool _fitToViewportHeight;
@@ -47,7 +47,7 @@ public sealed class DocumentOverlayEditor: Entry
 			// A null catalog becomes empty, and the copy keeps the stored list from changing after
 			// validation.
 			DocumentOverlayBlockTemplate[] copy = value?.ToArray()
-				?? global::System.Array.Empty<DocumentOverlayBlockTemplate>();
+				?? Array.Empty<DocumentOverlayBlockTemplate>();
 			if (!DocumentOverlayCatalogValidator.TryValidate(copy, out var error))
 				throw new ArgumentException(error, nameof(value));
 

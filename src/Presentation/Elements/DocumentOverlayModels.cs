@@ -27,7 +27,7 @@ public sealed record DocumentOverlayLayout
 	/// Blocks must have unique, non-blank IDs.
 	/// </summary>
 	public IReadOnlyList<DocumentOverlayBlock> Blocks { get; init; } =
-		 global::System.Array.Empty<DocumentOverlayBlock>();
+		 Array.Empty<DocumentOverlayBlock>();
 }
 
 public sealed record DocumentOverlayBlock
