@@ -5,7 +5,7 @@ using Xunit;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
 
-using static Cyriren.Tests.JobTests;
+using static Cyriren.Tests.ModuleTests;
 
 namespace Cyriren.Tests;
 

@@ -15,7 +15,7 @@ using Cyriren.Presentation.Elements;
 
 namespace Cyriren.Tests;
 
-public class JobTests
+public class ModuleTests
 {
 	internal static DocumentOverlayBlock Block(string id = "a") => new() { Id = id, WidthMm = 10, HeightMm = 5 };
 
